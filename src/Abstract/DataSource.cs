@@ -1,0 +1,9 @@
+using DapperQ.Mapping;
+
+namespace IxbeFen.ILibrary
+{
+    public class DataSource : global::DapperQ.Mapping.DataSource
+    {
+        public DbMode DbMode { get; set; }
+    }
+}
