@@ -65,11 +65,11 @@ namespace IxbeFen.ILibrary
                 throw new NotSupportedException(String.Format("{0} is not supported!", lambda.NodeType.ToString()));
 
             var keySelector = ((MethodCallExpression)lambda.Body).Arguments[0];
-            var lambda2 = Expression.Lambda<Func<T, object>>(keySelector, lambda.Parameters);
+            var keyLambda = Expression.Lambda<Func<T, object>>(keySelector, lambda.Parameters);
 
             if (((MethodCallExpression)lambda.Body).Method.Name == "Desc")
-                return q.OrderByDescending(lambda2);
-            return q.OrderBy(lambda2);
+                return q.OrderByDescending(keyLambda);
+            return q.OrderBy(keyLambda);
         }
 
         public static IOrderedQueryable<T> ThenWith<T>(this IOrderedQueryable<T> q, Expression<Func<T, bool>> orderby)
@@ -88,11 +88,11 @@ namespace IxbeFen.ILibrary
                 throw new NotSupportedException(String.Format("{0} is not supported!", lambda.NodeType.ToString()));
 
             var keySelector = ((MethodCallExpression)lambda.Body).Arguments[0];
-            var lambda2 = Expression.Lambda<Func<T, object>>(keySelector, lambda.Parameters);
+            var keyLambda = Expression.Lambda<Func<T, object>>(keySelector, lambda.Parameters);
 
             if (((MethodCallExpression)lambda.Body).Method.Name == "Desc")
-                return q.ThenByDescending(lambda2);
-            return q.ThenBy(lambda2);
+                return q.ThenByDescending(keyLambda);
+            return q.ThenBy(keyLambda);
         }
 
         internal class ExpressionVisitor<T> : ExpressionVisitor
