@@ -97,25 +97,25 @@ namespace IxbeFen.ILibrary
 
         internal class ExpressionVisitor<T> : ExpressionVisitor
         {
-            private Expression[] _nodes1;
+            private Expression[] _oldNodes;
 
-            private Expression[] _nodes2;
+            private Expression[] _newNodes;
 
             public override Expression Visit(Expression node)
             {
-                if (_nodes1 == null)
+                if (_oldNodes == null)
                 {
                     return base.Visit(node);
                 }
 
-                int idx = Array.IndexOf(_nodes1, node);
-                return idx >= 0 ? _nodes2[idx] : base.Visit(node);
+                int idx = Array.IndexOf(_oldNodes, node);
+                return idx >= 0 ? _newNodes[idx] : base.Visit(node);
             }
 
-            public Expression Replace(Expression expr, Expression[] nodes1, Expression[] nodes2)
+            public Expression Replace(Expression expr, Expression[] oldNodes, Expression[] newNodes)
             {
-                _nodes1 = nodes1;
-                _nodes2 = nodes2;
+                _oldNodes = oldNodes;
+                _newNodes = newNodes;
 
                 return this.Visit(expr);
             }
