@@ -1,8 +1,6 @@
-using DapperQ.Mapping;
-
 namespace IxbeFen.ILibrary
 {
-    public class DataSource : global::DapperQ.Mapping.DataSource
+    public class DataSource : DapperQ.Mapping.DataSource
     {
         public DbMode DbMode { get; set; }
     }
